@@ -93,7 +93,7 @@ public class conejo : MonoBehaviour {
 			MaxValorVu=0.0f;
 			MaxLevel=5.0f;
 			Gira=0;
-			tiempo=Time.time;
+			tiempo=Bailando?Time.time:0.0f;
 			GameObject.Find("publicidadadmob").GetComponent<Menu>().SendMessage("MuestraCompleto");
 	
 	}
@@ -137,9 +137,8 @@ public class conejo : MonoBehaviour {
 		// The dance threshold is half the loudest volume heard so far, so it rises as louder sound
 		// arrives.
 		MaxLevel=MaxValorVu/2.0f;
-		// The meter is relative to the peak, so the current peak reads 1.0; a zero peak divides by
-		// zero.
-		Vumetro.value=MicControlC.Volumen/MaxValorVu;
+		// The meter is relative to the peak, so the current peak reads 1.0; with no peak yet it reads 0.
+		Vumetro.value=MaxValorVu>0.0f?MicControlC.Volumen/MaxValorVu:0.0f;
 		if(Vumetro.value>0.7f)
 		{
 			if(ContaPicos==0)

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Menu : MonoBehaviour {
+
+	public void MuestraCompleto () {
+		AdMob.ShowInterstitial();
+	}
+}
