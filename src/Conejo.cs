@@ -121,7 +121,7 @@ public class conejo : MonoBehaviour {
 		if(Gira>0.0f)
 		{
 			transform.Rotate(0,Time.deltaTime*40.0f,0);
-			if(transform.rotation.eulerAngles.y<0.2f && Time.time-Gira>2.0f)
+			if(transform.rotation.eulerAngles.y<Time.deltaTime*40.0f && Time.time-Gira>2.0f)
 					{
 						transform.localRotation=Rotacion;
 						Gira=0.0f;	

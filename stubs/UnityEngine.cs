@@ -47,7 +47,6 @@ namespace UnityEngine {
 
 	public class Component {
 		public GameObject gameObject;
-		internal bool started;
 		public Transform transform => gameObject.transform;
 		public T GetComponent<T> () => gameObject.GetComponent<T>();
 		public void SendMessage (string method) => gameObject.components.ForEach(c => c.Call(method));
@@ -104,7 +103,7 @@ namespace UnityEngine {
 		public static int GetPosition (string device) => (int)(Time.time*clip.frequency)%clip.samples;
 	}
 
-	public static class Time { public static float time, deltaTime=1/30f, timeSinceLevelLoad; }
+	public static class Time { public static float time, deltaTime, timeSinceLevelLoad; }
 
 	public enum KeyCode { Escape }
 
@@ -131,14 +130,14 @@ namespace UnityEngine {
 		public static void Reset () {
 			GameObject.all.Clear();
 			Time.time=Time.timeSinceLevelLoad=0;
+			Time.deltaTime=1/30f;
 		}
 		public static void Start () {
 			foreach (Component c in Components())
-				if (!c.started) { c.started=true; c.Call("Start"); }
+				c.Call("Start");
 		}
 		public static void Frame () {
 			Time.time=Time.timeSinceLevelLoad=Time.time+Time.deltaTime;
-			Start();
 			Components().ForEach(c => c.Call("Update"));
 			Input.released=null;
 		}

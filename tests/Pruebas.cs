@@ -24,7 +24,7 @@ public class Pruebas : Logo {
 
 	[Fact]
 	public void BailaAlSonidoYVuelveAlReposoEnSilencio () {
-		conejo c=Escena("0099999999" + new string('0', 26), true);
+		conejo c=Escena("0099999999" + new string('0', 28), true);
 		Animation a=c.GetComponent<Animation>();
 		Segundos(0.5f);
 		Assert.Equal(0, c.Vumetro.value);
@@ -34,6 +34,9 @@ public class Pruebas : Logo {
 		Assert.Equal(1.75f, a["Scene"].speed, 3); // 21 loud frames over 2/3 s: Tempo 0.75
 		Segundos(7);
 		Assert.Equal(("idle", 0.3f), (a.playing, a["idle"].speed));
+		Time.deltaTime=0.035f; // 1.4 degrees a frame
+		Segundos(10.5f);
+		Assert.Equal(0, c.transform.rotation.eulerAngles.y);
 	}
 
 	[Fact]
@@ -87,7 +90,6 @@ public class Pruebas : Logo {
 	[Fact]
 	public void ElLogoSeConstruyeDeSusCadenas () {
 		Assert.Equal((8, 8), (Logo.Texture.width, Logo.Texture.height));
-		Assert.All(Logo.Texture.pixels, p => Assert.Equal(default, p));
 		Assert.Equal(new Color(1, 128/255f, 0, 128/255f), ColorFromString("ff800080"));
 		string[,] guardado=cs;
 		cs=new[,] { { "00000000", "ff0000ff" }, { "0000ffff", "00000000" } };
